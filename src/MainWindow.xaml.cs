@@ -86,8 +86,16 @@ namespace WelreRex
             _allSelected = !_allSelected;
 
             // 모든 체크박스 선택/해제
+            Chk7Zip.IsChecked = _allSelected;
             ChkTMVirtualPortDriver.IsChecked = _allSelected;
+            ChkTMUSBDriver.IsChecked = _allSelected;
+            ChkEUm30Utility.IsChecked = _allSelected;
+            ChkEpsonMonitoring.IsChecked = _allSelected;
+            ChkEpsonDriver.IsChecked = _allSelected;
             ChkFTDIVCP.IsChecked = _allSelected;
+            ChkKovanVPOS.IsChecked = _allSelected;
+            ChkKovanAgent.IsChecked = _allSelected;
+            ChkLorleZoKiosk.IsChecked = _allSelected;
             ChkZOOKAppAgent.IsChecked = _allSelected;
 
             // 버튼 텍스트 업데이트
