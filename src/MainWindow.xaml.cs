@@ -20,7 +20,7 @@ namespace WelreRex
         // 상수 및 설정
         // ============================================
 
-        private static readonly string INSTALLER_CDN_URL = "https://installer-cdn.example";
+        private static readonly string INSTALLER_CDN_URL = Environment.GetEnvironmentVariable("WELREREX_CDN_URL") ?? "https://installer-cdn.example";
         private static readonly string INSTALLER_TEMP_FOLDER = Path.Combine(Path.GetTempPath(), "WelreRex");
         private static readonly HttpClient _httpClient = new HttpClient();
 
