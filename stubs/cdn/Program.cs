@@ -20,6 +20,9 @@ namespace WelreRex.Stubs.Cdn
     {
         private static readonly XNamespace S3_NAMESPACE = "http://s3.amazonaws.com/doc/2006-03-01/";
 
+        /// <summary>
+        /// 폴더와 포트를 받아 요청을 계속 처리
+        /// </summary>
         public static async Task<int> Main(string[] args)
         {
             if (args.Length < 1 || !Directory.Exists(args[0]))
@@ -71,7 +74,7 @@ namespace WelreRex.Stubs.Cdn
                 response.ContentType = "application/xml";
                 response.OutputStream.Write(body);
             }
-            else if (key.Length > 0 && File.Exists(path))
+            else if (File.Exists(path))
             {
                 response.ContentType = "application/octet-stream";
                 response.ContentLength64 = new FileInfo(path).Length;
