@@ -405,7 +405,7 @@ namespace WelreRex
                 string tempPath = Path.Combine(Path.GetTempPath(), "WelreRex", fileName);
                 using (var fileStream = new FileStream(tempPath, FileMode.Create, FileAccess.Write, FileShare.None))
                 {
-                    var stream = await _httpClient.GetStreamAsync(url);
+                    using var stream = await _httpClient.GetStreamAsync(url);
                     await stream.CopyToAsync(fileStream);
                 }
 
@@ -454,7 +454,8 @@ namespace WelreRex
 
                 if (process.ExitCode != 0)
                 {
-                    AddLog($"  설치 완료 (종료 코드: {process.ExitCode})");
+                    AddLog($"  설치 실패 (종료 코드: {process.ExitCode})");
+                    return false;
                 }
 
                 return true;
@@ -524,7 +525,7 @@ namespace WelreRex
 
                 using (var fileStream = new FileStream(tempPath, FileMode.Create, FileAccess.Write, FileShare.None))
                 {
-                    var stream = await _httpClient.GetStreamAsync(downloadUrl);
+                    using var stream = await _httpClient.GetStreamAsync(downloadUrl);
                     await stream.CopyToAsync(fileStream);
                 }
 
