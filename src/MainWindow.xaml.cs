@@ -402,7 +402,7 @@ namespace WelreRex
                 string fileName = "ZOOKAppAgentSetup.exe";
 
                 // 다운로드
-                string tempPath = Path.Combine(Path.GetTempPath(), "WelreRex", fileName);
+                string tempPath = Path.Combine(INSTALLER_TEMP_FOLDER, fileName);
                 using (var fileStream = new FileStream(tempPath, FileMode.Create, FileAccess.Write, FileShare.None))
                 {
                     using var stream = await _httpClient.GetStreamAsync(url);
