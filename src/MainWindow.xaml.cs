@@ -347,7 +347,7 @@ namespace WelreRex
 
             // Windows 10/11은 TMUSB800d, 그 외는 TMUSB710c
             bool isWin10Or11 = Environment.OSVersion.Version.Major >= 10;
-            string? specificFile = isWin10Or11 ? "TMUSB800d.exe" : "TMUSB710c.exe";
+            string specificFile = isWin10Or11 ? "TMUSB800d.exe" : "TMUSB710c.exe";
 
             return await InstallFromS3(s3Path, ".exe", "", "TMUSB Device Driver", specificFile);
         }
@@ -446,7 +446,7 @@ namespace WelreRex
             {
                 if (process == null)
                 {
-                    AddLog($"  설치 프로세스를 시작할 수 없습니다.");
+                    AddLog("  설치 프로세스를 시작할 수 없습니다.");
                     return false;
                 }
 
@@ -477,7 +477,7 @@ namespace WelreRex
                 // S3 파일 목록 가져오기
                 if (_s3FileCache == null || _s3FileCache.Count == 0)
                 {
-                    AddLog($"  S3 파일 목록이 없습니다.");
+                    AddLog("  S3 파일 목록이 없습니다.");
                     return false;
                 }
 
@@ -551,7 +551,7 @@ namespace WelreRex
             {
                 string xmlContent = await _httpClient.GetStringAsync(filesXmlUrl);
                 var doc = System.Xml.Linq.XDocument.Parse(xmlContent);
-                var ns = (System.Xml.Linq.XNamespace)"http://s3.amazonaws.com/doc/2006-03-01/";
+                System.Xml.Linq.XNamespace ns = "http://s3.amazonaws.com/doc/2006-03-01/";
 
                 var contents = doc.Root?.Elements(ns + "Contents")
                     .Select(content => new S3Object
