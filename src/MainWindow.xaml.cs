@@ -181,7 +181,7 @@ namespace WelreRex
                 StatusText.Text = $"설치 중... ({currentIndex}/{selectedItems.Count}) - {item.Name}";
                 AddLog($"[{currentIndex}/{selectedItems.Count}] {item.Name} 설치 중...");
 
-                // 실제 설치 로직
+                // 항목 설치
                 bool success = await InstallItem(item.Name);
 
                 if (!success)
@@ -463,7 +463,7 @@ namespace WelreRex
         }
 
         /// <summary>
-        /// S3에서 파일 설치 (C# 네이티브 구현)
+        /// S3에서 파일 설치
         /// </summary>
         /// <param name="pathPrefix">S3 경로 prefix (e.g., "mandatory-binaries/7zip/")</param>
         /// <param name="fileExtension">파일 확장자 필터 (e.g., ".exe", ".msi")</param>
@@ -517,10 +517,10 @@ namespace WelreRex
 
                 string fileName = Path.GetFileName(latestFile.Key);
 
-                // 실제 다운로드 URL 구성
+                // 다운로드 URL 구성
                 string downloadUrl = $"{INSTALLER_CDN_URL}/{latestFile.Key}";
 
-                // 파일 다운로드 (C# HttpClient 사용)
+                // 파일 다운로드
                 string tempPath = Path.Combine(INSTALLER_TEMP_FOLDER, fileName);
 
                 using (var fileStream = new FileStream(tempPath, FileMode.Create, FileAccess.Write, FileShare.None))
